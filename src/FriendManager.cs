@@ -1,0 +1,24 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class FriendManager : MonoBehaviour {
+
+	public TextMesh t;
+	public SpriteRenderer i;
+
+	public TextMesh HeaderText;
+	public TextMesh CloseText;
+
+	public TextMesh AppDialogText;
+	public TextMesh AppDescrText;
+	public TextMesh AppLink;
+
+	public void setUpImage(byte[] photo){
+		Texture2D texture = new Texture2D(100, 100);
+		// LoadImage resizes the texture to the photo, and the sprite takes its lower-left 100x100
+		// area, centred.
+		texture.LoadImage(photo);
+		i.sprite = Sprite.Create(texture, new Rect(0.0f, 0.0f, 100.0f, 100.0f), new Vector2(0.5f,0.5f));
+	}
+
+}
