@@ -43,8 +43,8 @@ public class LevelType : MonoBehaviour {
 		gameGlobal.LevelsController = new LevelsContainer();
 		GameCam = GameObject.FindGameObjectWithTag("gameCam").GetComponent<Camera>();
 		
-		// This pushes the element before Start renames it, and Start pushes again, so the same
-		// number goes in twice.
+		// This pushes the element before Start renames it; Start pushes it again under the new name,
+		// which updates the same entry.
 		InitLevel();
 	}
 	

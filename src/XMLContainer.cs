@@ -128,6 +128,32 @@ public class SpriteList {
 	public Vector3 Coords;
 }
 
+[XmlRootAttribute("LevelsCollection")]
+public class LevelsContainer {
+	[XmlArrayAttribute("Levels")]
+	[XmlArrayItemAttribute("Level")]
+	public List<LevelsList> Levels = new List<LevelsList>();
+	
+	/// <summary>
+	/// Updates the entry with a matching level number or appends a new one, so pushing the same
+	/// level again renames it rather than adding a second entry.
+	/// </summary>
+	public void PushElement(string name, int number, string gamemap) {
+		bool exist = false;
+		for (int i=0; i<=Levels.Count-1; i++) {
+			if (Levels[i].SLevelNumber == number) {
+				Levels[i].SArcadaMapName = name; Levels[i].SArcadaGameMap = gamemap;
+				exist = true;
+			}
+		}
+		if (!exist) {
+			LevelsList l_add = new LevelsList();
+			l_add.SLevelNumber = number; l_add.SArcadaMapName = name; l_add.SArcadaGameMap = gamemap;
+			Levels.Add(l_add);
+		}
+	}
+}
+
 public class XMLLoad : MonoBehaviour {
 
 	public TextAsset asset; 

@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Reflection.Emit;
+using System.Runtime.CompilerServices;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+// The game keeps its state in statics, so the tests that run its scripts in this process take turns.
+[CollectionDefinition("engine", DisableParallelization = true)]
+public class EngineCollection
+{
+}
+
+/// <summary>Fresh game and engine state for a test that runs the scripts in this process.</summary>
+static class World
+{
+	/// <summary>Every static back to its first value, and an empty saved-data folder.</summary>
+	public static void Fresh()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", dir);
+		Restart();
+	}
+
+	/// <summary>Every static back to its first value, keeping the saved data: the next launch.</summary>
+	public static void Restart()
+	{
+		Type[] types = typeof(Global).Assembly.GetTypes();
+		foreach (Type t in types)
+		{
+			if (t.IsDefined(typeof(CompilerGeneratedAttribute), false) || t.ContainsGenericParameters) continue;
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+		}
+		// The runtime runs a type initializer only once, so it is called again as a plain method.
+		foreach (Type t in types)
+			if (!t.IsDefined(typeof(CompilerGeneratedAttribute), false) && !t.ContainsGenericParameters && t.TypeInitializer != null)
+			{
+				DynamicMethod again = new DynamicMethod("again", null, Type.EmptyTypes, t.Module, true);
+				ILGenerator il = again.GetILGenerator();
+				il.Emit(OpCodes.Call, t.TypeInitializer);
+				il.Emit(OpCodes.Ret);
+				again.Invoke(null, null);
+			}
+	}
+
+	/// <summary>Loads a scene that the builder makes, and runs the frame that wakes it.</summary>
+	public static void Scene(string name, Action build)
+	{
+		Driver.AddScene(name, build);
+		Application.LoadLevel(name);
+		Driver.Frame();
+	}
+}
