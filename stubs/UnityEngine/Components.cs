@@ -57,6 +57,8 @@ namespace UnityEngine
 	{
 		static Dictionary<string, Shader> shaders = new Dictionary<string, Shader>();
 
+		Shader() { }
+
 		public static Shader Find(string name)
 		{
 			Shader s;
@@ -138,6 +140,8 @@ namespace UnityEngine
 	{
 		internal Texture2D texture;
 		internal Rect rect;
+
+		Sprite() { }
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
@@ -321,6 +325,8 @@ namespace UnityEngine
 	public class AudioClip : Object
 	{
 		internal float seconds;
+
+		internal AudioClip() { }
 
 		public float length { get { return seconds; } }
 	}

@@ -50,6 +50,13 @@ namespace StandIn
 			return Engine.objects.FindAll(go => go.activeInHierarchy);
 		}
 
+		/// <summary>The scene object of that name, active or not, the active one first.</summary>
+		public static GameObject Named(string name)
+		{
+			GameObject found = GameObject.Find(name);
+			return found ?? Engine.objects.Find(go => go.name == name);
+		}
+
 		public static List<string> GuiDrawn() { return new List<string>(GUI.drawn); }
 
 		/// <summary>One frame of 1/60 s with the input given since the last one.</summary>
