@@ -58,6 +58,7 @@ public static class Build
 		go.transform.position = new Vector3(0, 0, -10);
 		go.tag = tag;
 		Camera cam = go.AddComponent<Camera>();
+		cam.orthographic = true;
 		cam.orthographicSize = 768;
 		return cam;
 	}

@@ -78,10 +78,9 @@ public class PlayerContainer
         PlayerPrefs.SetInt("LangID", gameGlobal.PlayerStat.LangID);
         PlayerPrefs.SetString("JoinTime", gameGlobal.PlayerStat.JoinTime);
 
-        // Stores the current local time instead of the EnergyTime field, so every save moves this
-        // timestamp forward. The text uses the current culture's format, so reading it back
-        // depends on the same culture.
-        PlayerPrefs.SetString("EnergyTime", DateTime.Now.ToString());
+        // The text uses the current culture's format, so reading it back depends on the same
+        // culture.
+        PlayerPrefs.SetString("EnergyTime", gameGlobal.PlayerStat.EnergyTime);
         PlayerPrefs.SetInt("Energy", gameGlobal.PlayerStat.Energy);
         PlayerPrefs.SetInt("EnergyLost", gameGlobal.PlayerStat.EnergyLost);
         PlayerPrefs.SetInt("Wallet", gameGlobal.PlayerStat.Player_Coins);

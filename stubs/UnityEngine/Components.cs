@@ -171,7 +171,7 @@ namespace UnityEngine
 	{
 		Rect? rect;
 
-		public bool orthographic { get; set; } = true;
+		public bool orthographic { get; set; }
 		public float orthographicSize { get; set; } = 5;
 		public float nearClipPlane { get; set; } = 0.3f;
 		public int pixelHeight { get { return (int)pixelRect.height; } }
