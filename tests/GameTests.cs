@@ -8,7 +8,7 @@ public class LaunchTests
 {
 	const string Loss = "wait 2.5; click start_btn; wait 1.7; click red_btn";
 
-	static string[] Taunts(string file)
+	public static string[] Taunts(string file)
 	{
 		return File.ReadAllText(Path.Combine(UnityEngine.Application.dataPath, "Texts", file + ".txt")).Split('\n');
 	}
@@ -131,5 +131,70 @@ public class LastComicTests
 		Player.InOrder(run, "Scene loaded: comix_fin", "Scene loaded: preloader_uni", "Scene loaded: game");
 		Assert.Equal("666", p.Prefs()["EvilLive"]);
 		Assert.Equal("0", p.Prefs()["HighScore"]);
+	}
+}
+
+public class LoseScreenTests
+{
+	const string Loss = "click start_btn; wait 1.7; click red_btn; wait 1.1; click EvilClose; show LoseScreenText";
+
+	[Fact]
+	public void TauntsComeFromThePoolOfTheLossAndAreMarked()
+	{
+		Player p = new Player("int ComixSkiper 1", "int HighScore 10");
+		string run = p.Play("wait 2.5; click start_btn; click green_btn; wait 1.7; click red_btn; wait 1.1; show EvilSayText; click EvilClose; click restart_btn; show Counter; "
+			+ RoundTests.Repeat("click green_btn", 9) + "; wait 1.7; click red_btn; show EvilSayText");
+
+		Assert.Contains("text=\"0/9\"", Player.Shown(run, "Counter"));
+		string[] lines = run.Split('\n').Where(l => l.StartsWith("EvilSayText")).ToArray();
+		Assert.Contains(LaunchTests.Taunts("Messages"), line => lines[0].Contains("text=\"" + line.Split(';')[0] + "\""));
+		Assert.Contains(LaunchTests.Taunts("MessLast"), line => lines[1].Contains("text=\"" + line.Split(';')[0] + "\""));
+		Assert.Single(p.Prefs()["Messages"].Split(','), "1");
+		Assert.Single(p.Prefs()["MessLast"].Split(','), "1");
+	}
+
+	[Fact]
+	public void OffersFollowCoinsAndLivesAndPayOut()
+	{
+		Player p = new Player("int ComixSkiper 1");
+		// With this seed the first offer is the free bonus; the lost life then makes it the video.
+		string run = p.Play("wait 2.5; " + Loss + "; click money_btn; wait 1; " + Loss + "; click money_btn; wait 0.1; show LoseScreenText; show CoinsCount"
+			+ "; click money_btn; show CoinsCount; show record; click green_btn; show record", seed: 2);
+
+		Player.InOrder(run, "LoseScreenText active=yes text=\"you have bonus!\"", "LostLife", "Scene loaded: game",
+			"LoseScreenText active=yes text=\"Watch the video \\n to get a reward!\"", "Unity ad shown (rewardedVideo): Finished",
+			"LoseScreenText active=yes text=\"start from \\n this result?\"", "CoinsCount active=yes text=\"75\"", "CoinsCount active=yes text=\"25\"",
+			"record active=yes text=\"1\"", "record active=yes text=\"2\"");
+		Assert.Equal("25", p.Prefs()["Wallet"]);
+		Assert.Equal("0", p.Prefs()["Energy"]);
+	}
+}
+
+public class ProgressTests
+{
+	[Fact]
+	public void LostLifeComesBackTwoMinutesAfterItsSavedLoss()
+	{
+		Player p = new Player("int ComixSkiper 1", "int Energy 0", "int EnergyLost 0");
+		string lost = p.Date(DateTime.Now.AddMinutes(-1));
+		p.Save("EnergyTime", lost);
+		string run = p.Play("wait 2.5; click start_btn; wait 1.7; click red_btn");
+		Assert.DoesNotContain("over", run.Split('\n'));
+		Assert.Equal(lost, p.Prefs()["EnergyTime"]);
+
+		p.Save("EnergyTime", p.Date(DateTime.Now.AddMinutes(-2).AddSeconds(-1)));
+		Assert.Contains("over", p.Play("wait 2.5").Split('\n'));
+	}
+
+	[Fact]
+	public void SavedProgressIsReadBackAtTheNextLaunch()
+	{
+		Player p = new Player("int ComixSkiper 1", "int HighScore 3", "int Wallet 40", "int MaxRecord 9", "int EvilLive 600", "int LoseTrying 4", "int GameSound 0");
+		p.Play("wait 2.5; click start_btn; click green_btn; click green_btn; click green_btn; wait 1.7; click red_btn");
+		string run = p.Play("wait 2.5; show record; show CoinsCount; show EvilLiveText; press stop_btn; show record; release; click start_btn; wait 1.7; click red_btn");
+
+		Player.InOrder(run, "record active=yes text=\"4\"", "CoinsCount active=yes text=\"40\"", "EvilLiveText active=yes text=\"600\"",
+			"record active=yes text=\"9\"", "Analytics gameOver: MaxRecord=9, Result=4, Tryes=6");
+		Assert.DoesNotContain("Sound:", run);
 	}
 }

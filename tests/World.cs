@@ -54,4 +54,43 @@ static class World
 		Application.LoadLevel(name);
 		Driver.Frame();
 	}
+
+	/// <summary>The launch scene, then the game scene, as a player reaches them; saved settings come first.</summary>
+	public static void Game(params string[] saved)
+	{
+		Fresh();
+		for (int i = 0; i < saved.Length; i += 2)
+		{
+			int number;
+			if (int.TryParse(saved[i + 1], out number)) PlayerPrefs.SetInt(saved[i], number);
+			else PlayerPrefs.SetString(saved[i], saved[i + 1]);
+		}
+		Scenes.Register();
+		Application.LoadLevel("start");
+		Driver.Frame();
+		Driver.Frame();
+		Application.LoadLevel("game");
+		Driver.Frame();
+		Driver.Frame();
+	}
+
+	public static void Click(string name)
+	{
+		Driver.MoveMouse(Camera.main.WorldToScreenPoint(GameObject.Find(name).transform.position));
+		Driver.Press();
+		Driver.Frame();
+		Driver.Release();
+		Driver.Frame();
+	}
+
+	/// <summary>Runs frames until the object is active; false after the given seconds.</summary>
+	public static bool RunUntilActive(string name, float seconds)
+	{
+		for (int i = 0; i < seconds * 60; i++)
+		{
+			if (GameObject.Find(name) != null) return true;
+			Driver.Frame();
+		}
+		return GameObject.Find(name) != null;
+	}
 }
