@@ -113,7 +113,9 @@ public static class Scenes
 	/// <summary>The reflex game with its lose screen.</summary>
 	public static void Game()
 	{
+		// Ortho2dCamera gives the camera its size for the screen when the game starts.
 		Camera cam = MainCamera();
+		cam.orthographicSize = 5;
 		cam.gameObject.AddComponent<Ortho2dCamera>();
 		CameraBreaker breaker = cam.gameObject.AddComponent<CameraBreaker>();
 

@@ -128,7 +128,7 @@ public class LastComicTests
 		Player p = new Player("int ComixSkiper 1", "int EvilLive 1", "int HighScore 1");
 		string run = p.Play(ToLastComic + "; wait 2; click skip_butt; wait 2");
 
-		Player.InOrder(run, "Scene loaded: comix_fin", "Scene loaded: preloader_uni", "Scene loaded: game");
+		Player.InOrder(run, "Banner hidden", "Scene loaded: comix_fin", "Scene loaded: preloader_uni", "Banner shown", "Scene loaded: game");
 		Assert.Equal("666", p.Prefs()["EvilLive"]);
 		Assert.Equal("0", p.Prefs()["HighScore"]);
 	}

@@ -145,7 +145,7 @@ public class RoundRuleTests
 	{
 		foreach (ShowResult result in new[] { ShowResult.Skipped, ShowResult.Failed })
 		{
-			World.Game("Energy", "0");
+			World.Game("Energy", "0", "EnergyLost", "0");
 			gameGlobal.PlayerStat.Player_Coins = 10;
 			GameObject before = GameObject.Find("ButtonPress");
 			ButtonPressLoseScreen.ShowLoseScreen(3);

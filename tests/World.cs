@@ -93,4 +93,21 @@ static class World
 		}
 		return GameObject.Find(name) != null;
 	}
+
+	/// <summary>What the game writes to standard output while the action runs.</summary>
+	public static string Log(Action action)
+	{
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			action();
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return log.ToString();
+	}
 }
