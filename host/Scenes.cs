@@ -19,6 +19,7 @@ public static class Scenes
 		Driver.AddScene("comix_fin", ComixFin);
 		Driver.AddScene("game", Game);
 		Driver.AddScene("mainScene", () => MainCamera());
+		OtherScenes.Register();
 	}
 
 	/// <summary>The launch scene: the taunt files and the parts that stay for the whole run.</summary>

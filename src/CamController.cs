@@ -43,9 +43,7 @@ public class CamController : MonoBehaviour {
 			if (Input.touchCount > 0) {
 				float NewPosY = Input.touches[0].deltaPosition.y * Speed;
 				float NewPosX = Input.touches[0].deltaPosition.x * Speed;
-				// This test reads position.y against BorderTop and BorderBottom, while Start
-				// clamps z against the same borders.
-				if((NewPosY < 0 && transform.position.y <= BorderTop) || (NewPosY > 0 && transform.position.y >= BorderBottom)){
+				if((NewPosY < 0 && transform.position.z <= BorderTop) || (NewPosY > 0 && transform.position.z >= BorderBottom)){
 					transform.Translate(0f,-NewPosY,0f);
 				}
 				if((NewPosX < 0 && transform.position.x <= BorderLeft) || (NewPosX > 0 && transform.position.x >= BorderRight)){
