@@ -70,6 +70,8 @@ public static class OtherScenes
 		MainCamera();
 		ButtonSprite left = Button("scroll_left", "scroll_left", -700, -600);
 		ButtonSprite right = Button("scroll_right", "scroll_right", 700, -600);
+		left.PosDyn = new Vector4(100, 0, 0, 0);
+		right.PosDyn = new Vector4(0, 0, 100, 0);
 		ScrollMenu scroll = Obj("ScrollMenu", 0, 0).AddComponent<ScrollMenu>();
 		scroll.ScrollButtLeft = left.gameObject;
 		scroll.ScrollButtRight = right.gameObject;
