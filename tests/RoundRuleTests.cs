@@ -162,8 +162,8 @@ public class RoundRuleTests
 	[Fact]
 	public void WaitingForTheBonusCountsDownUntilTheLifeIsBack()
 	{
-		// The saved time keeps whole seconds, so the life is lost between 118.5 and 119.5 s ago.
-		string lost = DateTime.Now.AddSeconds(-118.5).ToString();
+		// The saved time keeps whole seconds, so the life is lost between 117.5 and 118.5 s ago.
+		string lost = DateTime.Now.AddSeconds(-117.5).ToString();
 		World.Game("Energy", "0", "EnergyLost", "0", "RateUsBool", "1", "EnergyTime", lost);
 		Advertisement.ready = false;
 		ButtonPressLoseScreen.ShowLoseScreen(3);
@@ -171,7 +171,7 @@ public class RoundRuleTests
 		Assert.StartsWith("next bonus: 00:0", ButtonPressLoseScreen.LoseScreenText.text);
 		Assert.Equal(0, energyTime.livesLeft);
 
-		Thread.Sleep(DateTime.Parse(lost).AddSeconds(120.2) - DateTime.Now);
+		Thread.Sleep(Math.Max(0, (int)(DateTime.Parse(lost).AddSeconds(120.2) - DateTime.Now).TotalMilliseconds));
 		Driver.Run(0.1f);
 		Assert.Equal(1, energyTime.livesLeft);
 		Assert.Equal("you have bonus!", ButtonPressLoseScreen.LoseScreenText.text);
