@@ -183,7 +183,10 @@ namespace UnityEngine
 			get
 			{
 				foreach (GameObject go in Engine.objects)
-					if (go.tag == "MainCamera" && go.activeInHierarchy && go.GetComponent<Camera>() != null) return go.GetComponent<Camera>();
+				{
+					Camera cam = go.tag == "MainCamera" && go.activeInHierarchy ? go.GetComponent<Camera>() : null;
+					if (cam != null) return cam;
+				}
 				return null;
 			}
 		}

@@ -86,10 +86,11 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>Sends the message to every script of the object that has woken.</summary>
 		internal static void SendAll(GameObject go, string message, params object[] args)
 		{
 			foreach (Component c in go.components.ToArray())
-				if (c is MonoBehaviour && !go.destroyed) Send((MonoBehaviour)c, message, args);
+				if (c is MonoBehaviour && ((MonoBehaviour)c).awoken && !go.destroyed) Send((MonoBehaviour)c, message, args);
 		}
 
 		// Objects and components
@@ -267,8 +268,7 @@ namespace UnityEngine
 			GameObject go = obj as GameObject ?? (component != null ? component.gameObject : null);
 			if (go == null || go.destroyed) return;
 			foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
-			foreach (Component c in go.components.ToArray())
-				if (c is MonoBehaviour && ((MonoBehaviour)c).awoken) Send((MonoBehaviour)c, "OnDestroy");
+			SendAll(go, "OnDestroy");
 			go.destroyed = true;
 			objects.Remove(go);
 			if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
@@ -473,9 +473,7 @@ namespace UnityEngine
 
 		internal static void Quit()
 		{
-			foreach (GameObject go in objects.ToArray())
-				foreach (Component c in go.components.ToArray())
-					if (c is MonoBehaviour && ((MonoBehaviour)c).awoken) Send((MonoBehaviour)c, "OnApplicationQuit");
+			foreach (GameObject go in objects.ToArray()) SendAll(go, "OnApplicationQuit");
 			PlayerPrefs.Save();
 		}
 	}
