@@ -6,15 +6,6 @@ using Xunit;
 [Collection("engine")]
 public class EngineTests
 {
-	static void Click(GameObject go)
-	{
-		Driver.MoveMouse(Camera.main.WorldToScreenPoint(go.transform.position));
-		Driver.Press();
-		Driver.Frame();
-		Driver.Release();
-		Driver.Frame();
-	}
-
 	static List<object> Queued()
 	{
 		List<object> values = new List<object>();
@@ -79,14 +70,14 @@ public class EngineTests
 			blocked.isBlocked = true;
 		});
 
-		Click(plain.gameObject);
+		World.Click("start_btn");
 		Assert.Equal(new object[] { "plain" }, Queued());
 
 		Global.h.Clear();
 		Global.GameBlock = true;
-		Click(plain.gameObject);
+		World.Click("start_btn");
 		Assert.Empty(Queued());
-		Click(smt.gameObject);
+		World.Click("later_butt");
 		Assert.Equal(new object[] { "smt" }, Queued());
 
 		Global.h.Clear();
@@ -101,7 +92,7 @@ public class EngineTests
 		Assert.Equal(2, Queued().Count);
 
 		Global.h.Clear();
-		Click(blocked.gameObject);
+		World.Click("scroll_left");
 		Assert.Empty(Queued());
 		Assert.Equal("scroll_left_block", blocked.GetComponent<Renderer>().material.mainTexture.name);
 	}

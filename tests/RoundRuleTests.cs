@@ -32,9 +32,7 @@ public class RoundRuleTests
 	public void AfterALossInputIsBlockedForASecond()
 	{
 		World.Game();
-		World.Click("start_btn");
-		World.RunUntilActive("red_btn", 2);
-		World.Click("red_btn");
+		World.LoseOnRed();
 		GameObject loseScreen = ButtonPressLoseScreen.LoseScreen;
 
 		World.Click("EvilClose");

@@ -89,9 +89,7 @@ public class ServiceRuleTests
 		World.Game();
 		Camera cam = Camera.main;
 		Assert.Equal(768, cam.orthographicSize);
-		World.Click("start_btn");
-		World.RunUntilActive("red_btn", 2);
-		World.Click("red_btn");
+		World.LoseOnRed();
 		// One step of 7 down and, in the same frame, the first step of 3 back.
 		Driver.Frame();
 		Assert.Equal(764, cam.orthographicSize);
@@ -104,9 +102,7 @@ public class ServiceRuleTests
 		cam = Camera.main;
 		Assert.Equal(1024, cam.orthographicSize);
 		Assert.Equal(1024, Global.CamSize);
-		World.Click("start_btn");
-		World.RunUntilActive("red_btn", 2);
-		World.Click("red_btn");
+		World.LoseOnRed();
 		float least = cam.orthographicSize;
 		for (int i = 0; i < 60; i++, Driver.Frame()) least = Math.Min(least, cam.orthographicSize);
 		Assert.Equal(1024 - 7 * 11 + 3, least);
@@ -130,9 +126,7 @@ public class ServiceRuleTests
 		Assert.InRange(DateTime.Parse(gameGlobal.PlayerStat.UnityAdTime), DateTime.Now.AddSeconds(-2), DateTime.Now);
 
 		gameGlobal.PlayerStat.UnityAdTime = DateTime.Now.AddMinutes(-5).ToString();
-		World.Click("start_btn");
-		World.RunUntilActive("red_btn", 2);
-		World.Click("red_btn");
+		World.LoseOnRed();
 		Driver.Run(1.1f);
 		Assert.DoesNotContain("AdvUnName", World.Log(() => World.Click("EvilClose")));
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Reflection.Emit;
@@ -28,16 +29,14 @@ static class World
 	/// <summary>Every static back to its first value, keeping the saved data: the next launch.</summary>
 	public static void Restart()
 	{
-		Type[] types = typeof(Global).Assembly.GetTypes();
+		List<Type> types = new List<Type>(typeof(Global).Assembly.GetTypes());
+		types.RemoveAll(t => t.IsDefined(typeof(CompilerGeneratedAttribute), false) || t.ContainsGenericParameters);
 		foreach (Type t in types)
-		{
-			if (t.IsDefined(typeof(CompilerGeneratedAttribute), false) || t.ContainsGenericParameters) continue;
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-		}
 		// The runtime runs a type initializer only once, so it is called again as a plain method.
 		foreach (Type t in types)
-			if (!t.IsDefined(typeof(CompilerGeneratedAttribute), false) && !t.ContainsGenericParameters && t.TypeInitializer != null)
+			if (t.TypeInitializer != null)
 			{
 				DynamicMethod again = new DynamicMethod("again", null, Type.EmptyTypes, t.Module, true);
 				ILGenerator il = again.GetILGenerator();
@@ -81,6 +80,14 @@ static class World
 		Driver.Frame();
 		Driver.Release();
 		Driver.Frame();
+	}
+
+	/// <summary>Starts a round and presses the button once it turns red.</summary>
+	public static void LoseOnRed()
+	{
+		Click("start_btn");
+		RunUntilActive("red_btn", 2);
+		Click("red_btn");
 	}
 
 	/// <summary>Runs frames until the object is active; false after the given seconds.</summary>
