@@ -5,7 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// The start of the game: loads "start", then runs frames on the player's commands from standard input.
-/// Options: --fast runs frames as fast as they go instead of paced to the clock; --seed N seeds Random.
+/// Options: --fast runs frames as fast as they go instead of paced to the clock; --seed N seeds Random;
+/// --no-ads makes a run where no Unity ad is ever ready.
 /// </summary>
 public static class Program
 {
@@ -16,6 +17,7 @@ public static class Program
 		{
 			if (args[i] == "--fast") Driver.RealTime = false;
 			else if (args[i] == "--seed" && i + 1 < args.Length) Driver.Seed(int.Parse(args[++i]));
+			else if (args[i] == "--no-ads") UnityEngine.Advertisements.Advertisement.ready = false;
 		}
 		Scenes.Register();
 		Application.LoadLevel("start");

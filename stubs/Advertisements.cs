@@ -18,7 +18,7 @@ namespace UnityEngine.Advertisements
 
 	public class Advertisement
 	{
-		/// <summary>Test setting: whether ads are ready.</summary>
+		/// <summary>Test and start setting (--no-ads): whether ads are ready.</summary>
 		internal static bool ready = true;
 
 		/// <summary>Test setting: the result the next shown ad reports.</summary>
