@@ -44,7 +44,7 @@ public class energyTime : MonoBehaviour {
 				TimeSpan diff = DateTime.Now - lostLifeTimeStamp;
 
 				int min = Convert.ToInt32(Math.Floor(diff.TotalMinutes));
-				int sec = Convert.ToInt32(Math.Floor(diff.TotalSeconds)) % 60;
+				int sec = diff.Seconds;
 				// Countdown for the 2-minute interval, using last frame's interval count. After 30
 				// s: min 0, sec 30, giving "01:29".
 				string s = string.Format("{0:00}:{1:00}", 1 - min + 2 * amountOfIntervalsPassed, 59-sec);

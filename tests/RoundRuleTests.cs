@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Threading;
 using StandIn;
 using UnityEngine;
@@ -173,5 +174,25 @@ public class RoundRuleTests
 		Driver.Run(0.1f);
 		Assert.Equal(1, energyTime.livesLeft);
 		Assert.Equal("you have bonus!", ButtonPressLoseScreen.LoseScreenText.text);
+	}
+
+	[Fact]
+	public void AnUnreadableSavedEnergyTimeGivesTheLostLifeBackOnTheFirstFrames()
+	{
+		TextWriter console = Console.Error;
+		StringWriter errors = new StringWriter();
+		Console.SetError(errors);
+		string log;
+		try
+		{
+			log = World.Log(() => World.Game("Energy", "0", "EnergyLost", "0", "EnergyTime", "unreadable"));
+		}
+		finally
+		{
+			Console.SetError(console);
+		}
+		Assert.Equal(1, energyTime.livesLeft);
+		Assert.Contains("over", log.Split('\n'));
+		Assert.Equal(string.Empty, errors.ToString());
 	}
 }
