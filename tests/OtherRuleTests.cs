@@ -187,6 +187,14 @@ public class OtherRuleTests
 	}
 
 	[Fact]
+	public void ScrollMenuOpensWithTheBlockedLeftButtonShowingItsBlockedTexture()
+	{
+		Menu();
+		Assert.Equal("scroll_left_block", GameObject.Find("scroll_left").GetComponent<Renderer>().sharedMaterial.mainTexture.name);
+		Assert.Equal("scroll_right", GameObject.Find("scroll_right").GetComponent<Renderer>().sharedMaterial.mainTexture.name);
+	}
+
+	[Fact]
 	public void PlacedObjectsStandAtTheScreenEdgesTheirOffsetsGive()
 	{
 		foreach (float camSize in new[] { 768f, 1024f })

@@ -113,7 +113,7 @@ namespace UnityEngine
 			return false;
 		}
 
-		/// <summary>Awake the first time, then OnEnable, for each script not yet enabled; OnBecameVisible for a renderer.</summary>
+		/// <summary>Awake the first time, then OnEnable, for each script not yet enabled.</summary>
 		static void Wake(GameObject go)
 		{
 			foreach (Component c in go.components.ToArray())
@@ -131,11 +131,17 @@ namespace UnityEngine
 					Send(mb, "OnEnable");
 				}
 			}
-			if (!go.visible && go.activeInHierarchy && go.GetComponent<Renderer>() != null)
-			{
-				go.visible = true;
-				SendAll(go, "OnBecameVisible");
-			}
+		}
+
+		/// <summary>OnBecameVisible to each active object with a renderer not yet shown, as the engine sends it on the first render.</summary>
+		static void Render()
+		{
+			foreach (GameObject go in objects.ToArray())
+				if (!go.visible && !go.destroyed && go.activeInHierarchy && go.GetComponent<Renderer>() != null)
+				{
+					go.visible = true;
+					SendAll(go, "OnBecameVisible");
+				}
 		}
 
 		static void Activate(GameObject go)
@@ -427,6 +433,7 @@ namespace UnityEngine
 			Call("Update");
 			RunRoutines();
 			Call("LateUpdate");
+			Render();
 			GUI.drawn.Clear();
 			Call("OnGUI");
 			GUILayout.clicked = null;
