@@ -90,6 +90,7 @@ public class LevelType : MonoBehaviour {
 						gameGlobal.AcradaCurrentLevel = thisnumber - 1;
 						gameGlobal.ArcadaCurrentLevelType = thistype;
 						gameGlobal.ArcadaCurrentLevelTime = thistime;
+						gameGlobal.ArcadaGameMap = thisgamemap;
 						
 					    Splash.FadeOn(2,"game");
 					} else {

@@ -27,14 +27,19 @@ public class OtherRuleTests
 	{
 		World.Fresh();
 		Scenes.Register();
-		gameGlobal.ArcadaGameMap = "frog";
+		Application.LoadLevel("start");
+		Driver.Run(0.1f);
+		Application.LoadLevel("map");
+		Driver.Run(0.1f);
+		World.Click("level3");
+		Driver.Run(0.7f);
 		Application.LoadLevel("preloader_game");
 		Driver.Run(0.9f);
 		Assert.Equal("preloader_game", Application.loadedLevelName);
 		Driver.Run(0.2f);
 		Assert.Equal("preloader_game_interface", Application.loadedLevelName);
 		Driver.Run(1);
-		Assert.Equal("frog", Application.loadedLevelName);
+		Assert.Equal("map", Application.loadedLevelName);
 	}
 
 	[Fact]
