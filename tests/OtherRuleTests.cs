@@ -16,6 +16,17 @@ public class OtherRuleTests
 		Driver.Frame();
 	}
 
+	/// <summary>The level map, reached from the launch scene.</summary>
+	static void Map()
+	{
+		World.Fresh();
+		Scenes.Register();
+		Application.LoadLevel("start");
+		Driver.Run(0.1f);
+		Application.LoadLevel("map");
+		Driver.Run(0.1f);
+	}
+
 	static void MouseTo(string name)
 	{
 		Driver.MoveMouse(Camera.main.WorldToScreenPoint(GameObject.Find(name).transform.position));
@@ -25,12 +36,7 @@ public class OtherRuleTests
 	[Fact]
 	public void PreloadersOpenTheInterfaceThenTheNamedMap()
 	{
-		World.Fresh();
-		Scenes.Register();
-		Application.LoadLevel("start");
-		Driver.Run(0.1f);
-		Application.LoadLevel("map");
-		Driver.Run(0.1f);
+		Map();
 		World.Click("level3");
 		Driver.Run(0.7f);
 		Application.LoadLevel("preloader_game");
@@ -45,12 +51,7 @@ public class OtherRuleTests
 	[Fact]
 	public void LevelsRegisterAndStartOnlyOnAWholePressAndRelease()
 	{
-		World.Fresh();
-		Scenes.Register();
-		Application.LoadLevel("start");
-		Driver.Run(0.1f);
-		Application.LoadLevel("map");
-		Driver.Run(0.1f);
+		Map();
 		Assert.Equal(new[] { "LEVEL 1", "LEVEL 2", "LEVEL 3", "LEVEL 4" }, gameGlobal.LevelsController.Levels.OrderBy(l => l.SLevelNumber).Select(l => l.SArcadaMapName));
 		Assert.All(gameGlobal.LevelsController.Levels, l => Assert.Equal("map", l.SArcadaGameMap));
 		Renderer level2 = GameObject.Find("level2").GetComponent<Renderer>();
