@@ -14,15 +14,20 @@ public class AnimatedTextureExtendedUV : MonoBehaviour {
 	public int totalCells = 4;
 	public int fps = 10;
 	private Vector2 offset;
+	private float startTime;
+
+	void Start() {
+		startTime = Time.time;
+	}
 
 	void Update() {
 		SetSpriteAnimation(colCount, rowCount, rowNumber, colNumber, totalCells, fps);
 	}
 
 	void SetSpriteAnimation(int colCount , int rowCount, int rowNumber, int colNumber, int totalCells, int fps) {
-            // Frame number from elapsed game time; for example 2.35 s at 10 fps gives 23, which is
-            // 3 when totalCells is 4.
-            int index = (int)(Time.time * fps);
+            // Frame number from the time since Start; for example 2.35 s at 10 fps gives 23, which
+            // is 3 when totalCells is 4.
+            int index = (int)((Time.time - startTime) * fps);
             //  repeat when exhausting all cells
             index = index% totalCells;
 

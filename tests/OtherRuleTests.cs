@@ -190,6 +190,14 @@ public class OtherRuleTests
 		Assert.Equal(new Vector2(0.25f, 0.25f), sheet.scales["_MainTex"]);
 		Driver.Run(0.15f);
 		Assert.Null(GameObject.Find("sparkle"));
+
+		// One made later starts from its first cell.
+		Driver.Run(0.2f);
+		Material late = Build.Sprite("late", 0, 0).AddComponent<AnimatedTextureExtendedUV>().GetComponent<Renderer>().material;
+		Driver.Frame();
+		Assert.Equal(new Vector2(0, 0.75f), late.offsets["_MainTex"]);
+		Driver.Run(0.25f);
+		Assert.NotNull(GameObject.Find("late"));
 	}
 
 	[Fact]
