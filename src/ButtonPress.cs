@@ -353,7 +353,7 @@ public class ButtonPress : MonoBehaviour
                     // EvilT falls below zero here, so the same sum now shrinks the panel until x
                     // drops under 1. At that point the scale and colour are snapped back to rest.
                     EvilT -= Time.deltaTime * 0.2f;
-                    EvilHPPanel.GetComponent<Renderer>().material.SetColor("_TintColor", Color.Lerp(Green, Reds, EvilT));
+                    EvilHPPanel.GetComponent<Renderer>().material.SetColor("_TintColor", Color.Lerp(Green, Reds, -EvilT));
                     EvilHPPanel.transform.localScale = new Vector3(EvilHPPanel.transform.localScale.x + EvilT, EvilHPPanel.transform.localScale.y + EvilT, EvilHPPanel.transform.localScale.z);
 
                     if (EvilHPPanel.transform.localScale.x < 1)
@@ -439,10 +439,10 @@ public class ButtonPress : MonoBehaviour
 
                 greenT += Time.deltaTime * 15;
 
-                // The sweep advances about 15 points per second. It ends only when the rounded
-                // index equals HPPoints.Length exactly.
+                // The sweep advances about 15 points per second. It ends once the rounded index
+                // reaches HPPoints.Length, even when a long frame steps past it.
                 int a = (int)Mathf.RoundToInt(greenT);
-                if (a == HPPoints.Length)
+                if (a >= HPPoints.Length)
                 {
                     isGreenDotEffect = false;
                     GreenDot.SetActive(false);
@@ -640,6 +640,7 @@ public class ButtonPress : MonoBehaviour
 
                         isLose = true;
                         WasLose = true;
+                        t2 = 0;
 
                         // Input is blocked for one second after a loss, and wasLose unblocks it.
                         Global.GameBlock = true;

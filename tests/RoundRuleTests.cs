@@ -44,6 +44,20 @@ public class RoundRuleTests
 	}
 
 	[Fact]
+	public void PointSweepEndsWhenASlowFrameStepsPastTheRow()
+	{
+		World.Game();
+		World.Click("start_btn");
+		for (int i = 0; i < 12; i++) World.Click("green_btn");
+		Assert.NotNull(GameObject.Find("GreenDot"));
+		// Frames of 0.1 s move the sweep 1.5 points each, from point 12 to 14.
+		for (int i = 0; i < 9; i++) Engine.Frame(0.1f);
+		Assert.Null(GameObject.Find("GreenDot"));
+		Driver.Run(1);
+		Assert.Equal(665, gameGlobal.PlayerStat.EvilLive);
+	}
+
+	[Fact]
 	public void TauntPartsFollowOnLaterLossesAndThePoolStartsAgainWhenUsedUp()
 	{
 		World.Fresh();
