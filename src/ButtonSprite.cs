@@ -106,16 +106,18 @@ public class ButtonSprite : MonoBehaviour
 	{
 		// An empty serialized event name falls back to the object name, which is what gets queued
 		// in Global.h.
-		if(Eventname==null)
+		if(string.IsNullOrEmpty(Eventname))
 		{
 			Eventname=name;
 		}
 		meshFilter = GetComponent<MeshFilter>();
 		meshRenderer = GetComponent<MeshRenderer>();
-		// Uncoloured buttons get their own new material, so later texture swaps touch only this
-		// button; coloured buttons keep and modify the shared material they were given.
+		// Uncoloured buttons get their own new material and coloured buttons a copy of the one they
+		// were given, so later texture swaps touch only this button.
 		if(!isColored)
 		meshRenderer.sharedMaterial=new Material(Shader.Find ("Unlit/Transparent"));
+		else
+		meshRenderer.sharedMaterial=new Material(meshRenderer.sharedMaterial);
 		// Each colour flag overwrites the tint of the one before, so with several flags set the
 		// last one wins; menu buttons are never tinted.
 		if(IsColor && !IsMenu)
@@ -400,12 +402,11 @@ public class ButtonSprite : MonoBehaviour
 		// Layer 9 holds every button that is not a menu button.
 		this.gameObject.layer=9;
 		}
-		// Registers this button's full setup with the shared controller. This needs the block,
-		// enter, exit and press textures to be non-null, which is true only when the main texture
-		// loaded.
+		// Registers this button's full setup with the shared controller. A state texture that did
+		// not load, as when the main texture is missing, is registered with no name.
 		Global.ButtonController.PushElement
-			(name,gameObject.GetInstanceID(),transform.position,size,pixelCorrect,GetComponent<Renderer>().sharedMaterial.shader.name,ButtTextOnBlock.name,ButtTextOnEnter.name,
-			ButtTextOnExit.name,ButtTextOnPress.name,posdyn,Eventname,posCorrect,isBlock,isMenu,isSpecSound,isColored,isColored2,isColored3,coords);
+			(name,gameObject.GetInstanceID(),transform.position,size,pixelCorrect,GetComponent<Renderer>().sharedMaterial.shader.name,ButtTextOnBlock!=null?ButtTextOnBlock.name:null,ButtTextOnEnter!=null?ButtTextOnEnter.name:null,
+			ButtTextOnExit!=null?ButtTextOnExit.name:null,ButtTextOnPress!=null?ButtTextOnPress.name:null,posdyn,Eventname,posCorrect,isBlock,isMenu,isSpecSound,isColored,isColored2,isColored3,coords);
 
 	}
 	#endregion

@@ -53,13 +53,15 @@ public class SampleSprite : MonoBehaviour {
 	void Awake () {
 		meshRenderer = GetComponent<MeshRenderer>();
 		meshFilter = GetComponent<MeshFilter>();
-		// Splash and colored sprites keep the material assigned in the editor; all others get a
-		// new Unlit/Transparent material per instance.
+		// Splash and colored sprites get a copy of the material assigned in the editor; all others
+		// get a new Unlit/Transparent material per instance.
 		if(!isSplash && !isColored) {
 			meshRenderer.sharedMaterial = new Material( Shader.Find("Unlit/Transparent") );
+		} else {
+			meshRenderer.sharedMaterial = new Material( meshRenderer.sharedMaterial );
 		}
 		if (isColored) {
-			// Each colored flag swaps the shader on the shared material and tints it; when several
+			// Each colored flag swaps the shader on the sprite's material and tints it; when several
 			// flags are set, the last one applied wins.
 			meshRenderer.sharedMaterial.shader = Shader.Find ("Particles/Alpha Blended");
 			meshRenderer.sharedMaterial.SetColor ("_TintColor", Global.MainColor);
@@ -101,8 +103,8 @@ public class SampleSprite : MonoBehaviour {
 			}
 		}
 		// Fixed Y positions for the two camera sizes; coords.x applies at 768 and coords.y at
-		// 1024, each skipped at its own sentinel value.
-		if ((Global.CamSize == 768) && (coords.x != 0)) {
+		// 1024, each skipped at its default of 1.
+		if ((Global.CamSize == 768) && (coords.x != 1)) {
 			transform.position = new Vector3(transform.position.x, coords.x, transform.position.z); 
 		}
 		if ((Global.CamSize == 1024) && (coords.y != 1)) {

@@ -63,6 +63,7 @@ public class EngineTests
 		{
 			Build.MainCamera();
 			plain = Build.Button("start_btn", "plain", -400, 0);
+			Build.Button("restart_btn", string.Empty, -400, 300);
 			smt = Build.Button("later_butt", "smt", -100, 0);
 			smt.tag = "smtbutton";
 			stop = Build.Button("stop_btn", "showtop", 200, 0);
@@ -72,6 +73,9 @@ public class EngineTests
 
 		World.Click("start_btn");
 		Assert.Equal(new object[] { "plain" }, Queued());
+		Global.h.Clear();
+		World.Click("restart_btn");
+		Assert.Equal(new object[] { "restart_btn" }, Queued());
 
 		Global.h.Clear();
 		Global.GameBlock = true;
@@ -95,6 +99,36 @@ public class EngineTests
 		World.Click("scroll_left");
 		Assert.Empty(Queued());
 		Assert.Equal("scroll_left_block", blocked.GetComponent<Renderer>().material.mainTexture.name);
+	}
+
+	[Fact]
+	public void ColouredButtonsAndSpritesShowTheirOwnTexturesAndAButtonRegistersWithoutOne()
+	{
+		World.Fresh();
+		World.Scene("buttons", () =>
+		{
+			Build.MainCamera();
+			Material shared = new Material(Shader.Find("Unlit/Transparent"));
+			foreach (string name in new[] { "green_btn", "red_btn" })
+			{
+				ButtonSprite coloured = Build.Button(name, name, name.Length * 100, 0);
+				Build.Set(coloured, "isColored", true);
+				coloured.GetComponent<Renderer>().sharedMaterial = shared;
+			}
+			foreach (string name in new[] { "title", "dev" })
+			{
+				SampleSprite coloured = Build.Obj(name, 0, -300).AddComponent<SampleSprite>();
+				coloured.IsColor = true;
+				coloured.GetComponent<Renderer>().sharedMaterial = shared;
+			}
+			Build.Button("no_art", "art", 0, 300);
+		});
+
+		Assert.Equal("green_btn", GameObject.Find("green_btn").GetComponent<Renderer>().sharedMaterial.mainTexture.name);
+		Assert.Equal("red_btn", GameObject.Find("red_btn").GetComponent<Renderer>().sharedMaterial.mainTexture.name);
+		Assert.Equal("title", GameObject.Find("title").GetComponent<Renderer>().sharedMaterial.mainTexture.name);
+		ButtonList noArt = Assert.Single(Global.ButtonController.Buttons, b => b.Name == "no_art");
+		Assert.Null(noArt.OnExit);
 	}
 
 	[Fact]

@@ -216,7 +216,7 @@ public class OtherRuleTests
 			World.Fresh();
 			Global.CamSize = camSize;
 			Global.changesizescreen = 2;
-			World.Scene("menu", OtherScenes.Menu);
+			World.Scene("menu", () => { OtherScenes.Menu(); Build.Obj("sprite", 0, 300).AddComponent<SampleSprite>(); });
 			Driver.Frame();
 			// The camera shows 2 world units a pixel; offsets are halved unless the size is 768.
 			float half = camSize == 768 ? 1 : 0.5f;
@@ -224,6 +224,8 @@ public class OtherRuleTests
 			Assert.Equal(-1024 + 200 * half, GameObject.Find("scroll_left").transform.position.x);
 			Assert.Equal(1024 - 200 * half, GameObject.Find("scroll_right").transform.position.x);
 			Assert.Equal(new Vector3(624, camSize == 768 ? 600 : 650, 0), GameObject.Find("title").transform.position);
+			// A sprite left at its default coords stays where it was placed.
+			Assert.Equal(300, GameObject.Find("sprite").transform.position.y);
 		}
 	}
 

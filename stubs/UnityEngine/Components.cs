@@ -80,7 +80,7 @@ namespace UnityEngine
 
 		public Material(Shader shader) { this.shader = shader; }
 
-		internal Material(Material source)
+		public Material(Material source)
 		{
 			name = source.name;
 			shader = source.shader;
