@@ -166,6 +166,11 @@ public class PlayerContainer
                 Player_Coins = 0;
             }
 
+            if (PlayerPrefs.HasKey("LangID"))
+            {
+                LangID = PlayerPrefs.GetInt("LangID");
+            }
+
             if (PlayerPrefs.HasKey("LoseTrying"))
             {
                 LoseTrying = PlayerPrefs.GetInt("LoseTrying");

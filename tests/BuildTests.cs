@@ -45,6 +45,7 @@ public class BuildTests
 		gameGlobal.PlayerStat.LoadPlayer();
 		gameGlobal.PlayerStat.Player_Score = 12;
 		gameGlobal.PlayerStat.Player_Coins = 75;
+		gameGlobal.PlayerStat.LangID = 1;
 		gameGlobal.PlayerStat.MessagesTests = new[] { 1, 0, 1, 0 };
 		gameGlobal.PlayerStat.MessLastTests = new[] { 0, 1 };
 		gameGlobal.PlayerStat.PushElement();
@@ -57,6 +58,7 @@ public class BuildTests
 
 		Assert.Equal(12, next.Player_Score);
 		Assert.Equal(75, next.Player_Coins);
+		Assert.Equal(1, next.LangID);
 		Assert.Equal(new[] { 1, 0, 1, 0, 0, 0 }, next.MessagesTests);
 		Assert.Equal(new[] { 0, 1 }, next.MessLastTests);
 	}
