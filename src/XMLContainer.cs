@@ -170,8 +170,8 @@ public class XMLLoad : MonoBehaviour {
 		reader.XmlResolver = null;
 		while (reader.Read()) {
 			// Every element named "text" overwrites the two labels, so the last one in the file
-			// wins.
-			if (reader.Name == "text") {
+			// wins; its end tag carries no labels and is passed over.
+			if (reader.Name == "text" && reader.NodeType == XmlNodeType.Element) {
 				text1 = reader.GetAttribute("label");
 				text2 = reader.GetAttribute("label2");
 			}

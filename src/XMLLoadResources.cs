@@ -21,17 +21,17 @@ public class XMLLoadResources : MonoBehaviour
 
         reader = new XmlTextReader(new StringReader(request.text));
 
-        // Attributes are read on every node carrying these names, so an end tag of the same name
-        // would be parsed too; a missing attribute makes int.Parse throw.
+        // Attributes are read on the start tags of these names only, as an end tag has none; a
+        // missing attribute makes int.Parse throw.
         while (reader.Read())
         {
-            if (reader.Name == "Camera")
+            if (reader.Name == "Camera" && reader.NodeType == XmlNodeType.Element)
             {
                 Global.CamType = int.Parse(reader.GetAttribute("type"));
                 Global.CamSize = int.Parse(reader.GetAttribute("size"));
             }
 
-			if (reader.Name == "BonusPointsCount")
+			if (reader.Name == "BonusPointsCount" && reader.NodeType == XmlNodeType.Element)
             {
                 Global.arrowsMincount = int.Parse(reader.GetAttribute("min"));
                 Global.arrowsMaxcount = int.Parse(reader.GetAttribute("max"));

@@ -287,6 +287,11 @@ public class OtherRuleTests
 				Driver.Frame();
 				Assert.Contains(language.StartsWith("ru") ? "Привет!" : "Hello!", Driver.GuiDrawn());
 			}
+			// A label written with a separate end tag keeps its text.
+			World.Scene("label", () => Build.Obj("label", 0, 0).AddComponent<XMLLoad>().asset = new TextAsset("<texts><text label=\"А\" label2=\"B\"></text></texts>"));
+			Driver.Frame();
+			Driver.Frame();
+			Assert.Contains("А", Driver.GuiDrawn());
 		}
 		finally
 		{

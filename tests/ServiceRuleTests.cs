@@ -63,6 +63,15 @@ public class ServiceRuleTests
 		Assert.Equal(new Color(60 / 255f, 60 / 255f, 60 / 255f), Global.ColorSubGameType1);
 		Assert.Equal("Level", Localization.AllString[5]);
 
+		// Options written with separate end tags read the same.
+		string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"), "Assets", "StreamingAssets", "Data");
+		Directory.CreateDirectory(data);
+		File.WriteAllText(Path.Combine(data, "OptionsData.xml"), "<Options><Camera type=\"2\" size=\"1024\"></Camera><BonusPointsCount min=\"4\" max=\"9\"></BonusPointsCount></Options>");
+		typeof(Application).GetField("assets", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, Path.GetDirectoryName(Path.GetDirectoryName(data)));
+		World.Scene("options", () => Build.Obj("XMLLoadResources", 0, 0).AddComponent<XMLLoadResources>());
+		Driver.Frame();
+		Assert.Equal(new[] { 2f, 1024, 4, 9 }, new[] { Global.CamType, Global.CamSize, Global.arrowsMincount, Global.arrowsMaxcount });
+
 		World.Scene("again", () => Build.Obj("Localization", 0, 0).AddComponent<Localization>().LangsPub = new[] { new TextAsset("other") });
 		Driver.Frame();
 		Assert.Single(Driver.ActiveObjects(), go => go.name == "Localization");
