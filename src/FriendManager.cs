@@ -16,9 +16,9 @@ public class FriendManager : MonoBehaviour {
 	public void setUpImage(byte[] photo){
 		Texture2D texture = new Texture2D(100, 100);
 		// LoadImage resizes the texture to the photo, and the sprite takes its lower-left 100x100
-		// area, centred.
+		// area, or the whole of a smaller photo, centred.
 		texture.LoadImage(photo);
-		i.sprite = Sprite.Create(texture, new Rect(0.0f, 0.0f, 100.0f, 100.0f), new Vector2(0.5f,0.5f));
+		i.sprite = Sprite.Create(texture, new Rect(0.0f, 0.0f, Mathf.Min(100, texture.width), Mathf.Min(100, texture.height)), new Vector2(0.5f,0.5f));
 	}
 
 }

@@ -33,7 +33,7 @@ public class ScrollMenu : MonoBehaviour {
 		ScrollItems[CurShow].transform.position = new Vector3(0, ZeroPos, -20);
 		for (int i = 0; i <= ScrollItems.Count-1; i++) {
 			if (i < CurShow) {
-				ScrollItems[i].transform.position = new Vector3(ScrollItems[i+1].transform.position.x - distance, ZeroPos, -20);
+				ScrollItems[i].transform.position = new Vector3((i - CurShow) * distance, ZeroPos, -20);
 			} else if (i > CurShow) {
 				ScrollItems[i].transform.position = new Vector3(ScrollItems[i-1].transform.position.x + distance, ZeroPos, -20);
 			}
@@ -67,7 +67,7 @@ public class ScrollMenu : MonoBehaviour {
 			ScrollItems[CurShow].transform.position = Vector3.MoveTowards(ScrollItems[CurShow].transform.position, new Vector3(0, ScrollItems[CurShow].transform.position.y, -20), Time.deltaTime*3500);
 			for (int i = 0; i <= ScrollItems.Count-1; i++) {
 				if (i < CurShow) {
-					ScrollItems[i].transform.position = new Vector3(ScrollItems[i+1].transform.position.x - distance, ScrollItems[CurShow].transform.position.y, -20);
+					ScrollItems[i].transform.position = new Vector3(ScrollItems[CurShow].transform.position.x + (i - CurShow) * distance, ScrollItems[CurShow].transform.position.y, -20);
 				} else if (i > CurShow) {
 					ScrollItems[i].transform.position = new Vector3(ScrollItems[i-1].transform.position.x + distance, ScrollItems[CurShow].transform.position.y, -20);
 				}

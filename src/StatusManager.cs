@@ -157,7 +157,9 @@ public class StatusManager : MonoBehaviour {
 	static void FindOpenMessages ()
 	{		
 		// MessagesTests is indexed by line number, so it needs at least Messages.Length entries.
-		// Found lines are appended to whatever the lists already hold.
+		// The lists are built again from the marks, so a second load adds no copies.
+		OpenMessages.Clear ();
+		idMessages.Clear ();
 		for (int i = 0; i <= Messages.Length - 1; i++) {
 			if (gameGlobal.PlayerStat.MessagesTests [i] == 0) {
 				OpenMessages.Add (Messages [i]);
@@ -168,6 +170,8 @@ public class StatusManager : MonoBehaviour {
 
 	static void FindOpenMessLast ()
 	{		
+		OpenMessLast.Clear ();
+		idMessLast.Clear ();
 		for (int i = 0; i <= MessLast.Length - 1; i++) {
 			if (gameGlobal.PlayerStat.MessLastTests [i] == 0) {
 				OpenMessLast.Add (MessLast [i]);
@@ -181,9 +185,9 @@ public class StatusManager : MonoBehaviour {
 		string someString = "SomeTEst";
 		int stringIndex = 0;
 		if (TempMessagesCount == TempMessagesI) {
-			// Integer Random.Range excludes the upper bound: with 5 open taunts the index is 0..3,
+			// Integer Random.Range excludes the upper bound: with 5 open taunts the index is 0..4,
 			// and with 1 it is 0.
-			stringIndex = Random.Range (0, OpenMessages.Count - 1);
+			stringIndex = Random.Range (0, OpenMessages.Count);
 			TempMessages = OpenMessages [stringIndex].Split (";" [0]);
 			TempMessagesCount = TempMessages.Length;
 			TempMessagesID = stringIndex;
@@ -234,7 +238,7 @@ public class StatusManager : MonoBehaviour {
 		string someString = "SomeTEst";
 		int stringIndex = 0;
 		if (TempMessLastCount == TempMessLastI) {
-			stringIndex = Random.Range (0, OpenMessLast.Count - 1);
+			stringIndex = Random.Range (0, OpenMessLast.Count);
 			TempMessLast = OpenMessLast [stringIndex].Split (";" [0]);
 			TempMessLastCount = TempMessLast.Length;
 			TempMessLastID = stringIndex;

@@ -77,6 +77,8 @@ public class RoundRuleTests
 			status.StartButtPub = Build.Obj("start_btn", 0, 0);
 		});
 
+		// This seed draws the first open taunt every time.
+		Driver.Seed(9);
 		List<string> said = new List<string>();
 		for (int i = 0; i < 4; i++)
 		{
