@@ -8,6 +8,15 @@ using Xunit;
 [Collection("engine")]
 public class ServiceRuleTests
 {
+	/// <summary>An empty Assets folder that the game reads in place of the repository's.</summary>
+	static string EmptyAssets()
+	{
+		string assets = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"), "Assets");
+		Directory.CreateDirectory(assets);
+		typeof(Application).GetField("assets", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, assets);
+		return assets;
+	}
+
 	[Fact]
 	public void RatePopupHoldsTheGameUntilAnswered()
 	{
@@ -64,10 +73,9 @@ public class ServiceRuleTests
 		Assert.Equal("Level", Localization.AllString[5]);
 
 		// Options written with separate end tags read the same.
-		string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"), "Assets", "StreamingAssets", "Data");
+		string data = Path.Combine(EmptyAssets(), "StreamingAssets", "Data");
 		Directory.CreateDirectory(data);
 		File.WriteAllText(Path.Combine(data, "OptionsData.xml"), "<Options><Camera type=\"2\" size=\"1024\"></Camera><BonusPointsCount min=\"4\" max=\"9\"></BonusPointsCount></Options>");
-		typeof(Application).GetField("assets", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, Path.GetDirectoryName(Path.GetDirectoryName(data)));
 		World.Scene("options", () => Build.Obj("XMLLoadResources", 0, 0).AddComponent<XMLLoadResources>());
 		Driver.Frame();
 		Assert.Equal(new[] { 2f, 1024, 4, 9 }, new[] { Global.CamType, Global.CamSize, Global.arrowsMincount, Global.arrowsMaxcount });
@@ -82,9 +90,7 @@ public class ServiceRuleTests
 	public void MissingPaletteIsLoggedAndTheColoursStay()
 	{
 		World.Fresh();
-		string assets = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"), "Assets");
-		Directory.CreateDirectory(assets);
-		typeof(Application).GetField("assets", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, assets);
+		EmptyAssets();
 		Color before = Global.ColorType1;
 
 		string log = World.Log(() => { World.Scene("colors", () => Build.Obj("LoadColor", 0, 0).AddComponent<LoadColor>()); Driver.Frame(); });
