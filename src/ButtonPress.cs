@@ -99,7 +99,7 @@ public class ButtonPress : MonoBehaviour
         if (gameGlobal.ChartBoostCounter >= 5)
         {
            
-            ManagerScript.ShowCharBoostAd();
+            ManagerScript.ShowChartBoostAd();
             gameGlobal.ChartBoostCounter = 0;
         }
         else
@@ -177,7 +177,7 @@ public class ButtonPress : MonoBehaviour
         yield break;
     }
 
-    void ChechBar()
+    void CheckBar()
     {
 
         // Points fill only once the player is at or past the target, meaning the bar is hidden or
@@ -298,7 +298,7 @@ public class ButtonPress : MonoBehaviour
                 gameGlobal.ChartBoostCounter += 1;
                 if (gameGlobal.ChartBoostCounter >= 5)
                 {
-                    ManagerScript.ShowCharBoostAd();
+                    ManagerScript.ShowChartBoostAd();
                     gameGlobal.ChartBoostCounter = 0;
                 }
                 else
@@ -568,7 +568,7 @@ public class ButtonPress : MonoBehaviour
                             }
                         }
                         PressCount++;
-                        ChechBar();
+                        CheckBar();
                     }
                     else
                     {

@@ -9,13 +9,13 @@ public class CameraBreaker : MonoBehaviour {
     public GameObject Button;
     
     Camera thisCam;
-    Vector3 thistranform;
+    Vector3 thistransform;
     float thisOrtSize;
     bool isMove = false;
     float t = 0;
     void Start () {
         thisCam = GetComponent<Camera>();
-        thistranform = transform.position;
+        thistransform = transform.position;
         thisOrtSize = thisCam.orthographicSize;
 	}
     void Update()

@@ -87,7 +87,7 @@ public class LevelType : MonoBehaviour {
 
 						// The stored current level is zero-based while button numbers start at
 						// one, so button 3 sets index 2.
-						gameGlobal.AcradaCurrentLevel = thisnumber - 1;
+						gameGlobal.ArcadaCurrentLevel = thisnumber - 1;
 						gameGlobal.ArcadaCurrentLevelType = thistype;
 						gameGlobal.ArcadaCurrentLevelTime = thistime;
 						gameGlobal.ArcadaGameMap = thisgamemap;

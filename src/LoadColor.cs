@@ -205,11 +205,11 @@ public Color[] SubGameColor5Array;
 	/// R, G and B, leaving comma groups of 0 to 255 scaled to 0 to 1, so RGB(255,128,0) gives 1,
 	/// about 0.502, 0.
 	/// </summary>
-	Color[] ColorFromString(string ColotString) {
+	Color[] ColorFromString(string ColorString) {
 		char[] splitchar = { ')','(','R','G','B' };
-		string[] split = ColotString.Substring(1, ColotString.Length-2).Split(splitchar, System.StringSplitOptions.RemoveEmptyEntries);
+		string[] split = ColorString.Substring(1, ColorString.Length-2).Split(splitchar, System.StringSplitOptions.RemoveEmptyEntries);
 		
-		Color[] NewColotString = new Color[split.Length];
+		Color[] NewColors = new Color[split.Length];
 		
 		for (int i = 0; i < split.Length; i++) {
 				// Groups need at least three parts; a trailing comma between colours yields an
@@ -217,10 +217,10 @@ public Color[] SubGameColor5Array;
 				string[] split2 = split[i].Split(new char[] {','});
 				// float.Parse follows the current culture, so the decimal separator depends on
 				// device settings.
-				NewColotString[i] = new Color(float.Parse(split2[0])/255f, float.Parse(split2[1])/255f, float.Parse(split2[2])/255f);
+				NewColors[i] = new Color(float.Parse(split2[0])/255f, float.Parse(split2[1])/255f, float.Parse(split2[2])/255f);
 		}
 		
-		return NewColotString;
+		return NewColors;
 	}
 
 	/// <summary>

@@ -18,7 +18,7 @@ public class LocalTextBeh : MonoBehaviour
 		if(thistype==5)
 			{
 				// Type 5 also shows a 1-based level number taken from a 0-based counter.
-				thisTextMesh.text=Localization.AllString[thistype]+" "+(gameGlobal.AcradaCurrentLevel+1);
+				thisTextMesh.text=Localization.AllString[thistype]+" "+(gameGlobal.ArcadaCurrentLevel+1);
 			}
 	}
 }

@@ -34,7 +34,7 @@ public class ManagerScript : MonoBehaviour
     public static Texture2D TextureForPost;
 
     public static int PlayerCoins;
-    public static BannerView AdMobBaner;
+    public static BannerView AdMobBanner;
     private static int BannerKind;
     private int BANNER_HEIGHT = 110;
     private int REQUIRED_HEIGHT = 650;
@@ -52,13 +52,13 @@ public class ManagerScript : MonoBehaviour
 
     /// <summary>
     /// Builds the bottom smart banner and starts its load right away; ShowMiniAd, HideMiniAd and
-    /// OnApplicationQuit all use AdMobBaner, so they need this to have run first.
+    /// OnApplicationQuit all use AdMobBanner, so they need this to have run first.
     /// </summary>
     private void CreateAdMob()
     {
-        AdMobBaner = new BannerView("ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX", AdSize.SmartBanner, AdPosition.Bottom);
+        AdMobBanner = new BannerView("ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX", AdSize.SmartBanner, AdPosition.Bottom);
         AdRequest request = new AdRequest.Builder().Build();
-        AdMobBaner.LoadAd(request);
+        AdMobBanner.LoadAd(request);
         AdMobCreated = true;
     }
 
@@ -122,7 +122,7 @@ public class ManagerScript : MonoBehaviour
     /// Logs and shows the Chartboost interstitial only when one is cached. The second check runs
     /// after ShowBigAd, so if showing clears hasInterstitial, a new one is cached at once.
     /// </summary>
-    public static void ShowCharBoostAd()
+    public static void ShowChartBoostAd()
     {
         if (ChartboostExample.hasInterstitial)
         {
@@ -231,13 +231,13 @@ public class ManagerScript : MonoBehaviour
 
     public static void ShowMiniAd()
     {
-        AdMobBaner.Show();
+        AdMobBanner.Show();
     }
 
     public static void HideMiniAd()
     {
         Debug.Log("sum");
-        AdMobBaner.Hide();
+        AdMobBanner.Hide();
     }
 
     public static void ShareVK()
@@ -288,7 +288,7 @@ public class ManagerScript : MonoBehaviour
     void OnApplicationQuit()
     {
         Destroy(ChartBoostObj);
-        AdMobBaner.Destroy();
+        AdMobBanner.Destroy();
         Destroy(VKObj);
     }
 
@@ -353,7 +353,7 @@ public class ManagerScript : MonoBehaviour
             GUILayout.Space(5);
             if (GUILayout.Button("BigCBAd", GUILayout.Width(ELEMENT_WIDTH)))
             {
-                ShowCharBoostAd();
+                ShowChartBoostAd();
             }
 
             GUILayout.Space(5);

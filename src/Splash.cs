@@ -18,7 +18,7 @@ public class Splash : MonoBehaviour {
 	public GameObject FadePub; 
 	public static GameObject Fade;
 	private static bool isShowing = false;
-	private static bool isHidding = false;
+	private static bool isHiding = false;
 	private static Color VisColor = new Color(1,1,1,1);
 	private static Color InvisColor = new Color(1,1,1,0);
 	private static Color FinishColor;
@@ -67,7 +67,7 @@ public class Splash : MonoBehaviour {
 	public static void FadeOff() {
 		Fade.SetActive (true);
 		Fade.GetComponent<Renderer>().material.color = VisColor;
-		isHidding = true;
+		isHiding = true;
 	}
 	
 	public static void WhiteSplash() {
@@ -105,13 +105,13 @@ public class Splash : MonoBehaviour {
 				}
 			}
 		}
-		if (isHidding) {
+		if (isHiding) {
 			t+= Time.deltaTime * 3;
 			Fade.GetComponent<Renderer>().material.color = Color.Lerp(VisColor, InvisColor, t);
 			if (t >= 2) {
 				Fade.GetComponent<Renderer>().material.color = InvisColor;
 				t=0;
-				isHidding = false;
+				isHiding = false;
 				Fade.SetActive (false);
 			}
 		}

@@ -18,7 +18,7 @@ public class comix_script : MonoBehaviour {
 	bool isCameraMove = false;
 	public Camera thisCam;
 	public GameObject MusicObj;
-	int LastSpep = 7;
+	int LastStep = 7;
 
 	public TextMesh EvilText;
 	public GameObject EvilTextObj;
@@ -73,7 +73,7 @@ public class comix_script : MonoBehaviour {
 	void Update () {
 	
 		// Shrinks by 2 units per frame, not per second, so the zoom speed depends on frame rate.
-		if (isCameraMove && LastSpep != step) {
+		if (isCameraMove && LastStep != step) {
 		
 			thisCam.orthographicSize -= 2;
 		}
@@ -259,16 +259,16 @@ public class comix_script : MonoBehaviour {
 		if (step == 5) {
 		}
 
-		// Resets the camera to 768 and zooms in until step reaches LastSpep.
+		// Resets the camera to 768 and zooms in until step reaches LastStep.
 		if (step == 6) {
 			thisCam.orthographicSize = 768;
-			LastSpep = 7;
+			LastStep = 7;
 			isCameraMove = true;
 		}
 
 		if (step == 7) {
 			thisCam.orthographicSize = 768;
-			LastSpep = 8;
+			LastStep = 8;
 			isCameraMove = true;
 		}
 
@@ -278,13 +278,13 @@ public class comix_script : MonoBehaviour {
 
 		if (step == 9) {
 			thisCam.orthographicSize = 768;
-			LastSpep = 10;
+			LastStep = 10;
 			isCameraMove = true;
 		}
 
 		if (step == 10) {
 			thisCam.orthographicSize = 768;
-			LastSpep = 11;
+			LastStep = 11;
 			isCameraMove = false;
 		}
 	}

@@ -22,7 +22,7 @@ public class energyTime : MonoBehaviour {
 		int amountOfIntervalsPassed;
 	public static int livescount;
 
-	bool EnergyTogled = false;
+	bool EnergyToggled = false;
 		
 		void Start ()
 		{	

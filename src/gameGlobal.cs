@@ -93,13 +93,13 @@ public class gameGlobal {
 	
 	//ITEMS
 	
-	public static float BoomZise;
+	public static float BoomSize;
 	public static Vector3 ScaryLastPosition;
 	
 	public static float ShotHitDamage;
 	
 	public static float SliceHitDamage;
-	public static float SliceHitLenght;
+	public static float SliceHitLength;
 	
 	public static float SwirlHitDamage;
 	public static float SwirlSize;
@@ -130,7 +130,7 @@ public class gameGlobal {
 
 	public static GameObject RunaSelect;
 	//ARCADE MODE
-	public static int AcradaCurrentLevel;
+	public static int ArcadaCurrentLevel;
 	public static int ArcadaCurrentLevelType;
 	public static int ArcadaCurrentLevelTime;
 	
@@ -144,7 +144,7 @@ public class gameGlobal {
 	public static int ArcadaCombsCount = 0;
 	public static bool ArcadaTombs = false;
 	public static bool ArcadaCombs = false;
-	public static bool ArcadaPumb = false;
+	public static bool ArcadaPump = false;
 	public static bool ArcadaBoss = false;
 
 	public static int ArcadaBombs = 0;

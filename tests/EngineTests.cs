@@ -49,7 +49,7 @@ public class EngineTests
 		Driver.Run(1);
 		Assert.Equal("preloader_uni", Application.loadedLevelName);
 		Assert.Equal(0, gameGlobal.PlayerStat.ComixSkiper);
-		Assert.True(ManagerScript.AdMobBaner.shown);
+		Assert.True(ManagerScript.AdMobBanner.shown);
 		Driver.Run(1);
 		Assert.Equal("game", Application.loadedLevelName);
 	}

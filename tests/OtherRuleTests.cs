@@ -70,11 +70,11 @@ public class OtherRuleTests
 		Driver.Release();
 		Driver.Frame();
 		Assert.Null(GameObject.Find("level4").GetComponent<Renderer>().material.mainTexture);
-		Assert.Equal(0, gameGlobal.AcradaCurrentLevel);
+		Assert.Equal(0, gameGlobal.ArcadaCurrentLevel);
 		Assert.NotEmpty(Global.ButtonController.Buttons);
 
 		World.Click("level2");
-		Assert.Equal(new[] { 1, 0, 60 }, new[] { gameGlobal.AcradaCurrentLevel, gameGlobal.ArcadaCurrentLevelType, gameGlobal.ArcadaCurrentLevelTime });
+		Assert.Equal(new[] { 1, 0, 60 }, new[] { gameGlobal.ArcadaCurrentLevel, gameGlobal.ArcadaCurrentLevelType, gameGlobal.ArcadaCurrentLevelTime });
 		Assert.Empty(Global.ButtonController.Buttons);
 		Driver.Run(0.7f);
 		Assert.Equal("game", Application.loadedLevelName);
