@@ -7,7 +7,7 @@ public class FrogButton : MonoBehaviour {
 	RaycastHit hit;
 
 	Color SubjColor;
-	Color WhiteColor = new Color(0, 0, 0);
+	Color BlackColor = new Color(0, 0, 0);
 	bool isPress;
 	
 	public int type;
@@ -28,15 +28,15 @@ public class FrogButton : MonoBehaviour {
 			 
 		if (  Physics.Raycast(ray, out hit) ) {			
 			if (Input.GetMouseButtonDown(0) && hit.collider == gameObject.GetComponent<Collider>() ) {
-				GetComponent<Renderer>().material.SetColor ("_TintColor",WhiteColor);
+				GetComponent<Renderer>().material.SetColor ("_TintColor",BlackColor);
 				isPress = true;
 				
 				// Ten means no dot is in the target, so taps then do nothing.
-				if (FrogTarget.ColorString != 10) {
-					if (FrogTarget.ColorString == type) {
+				if (FrogTarget.ColorType != 10) {
+					if (FrogTarget.ColorType == type) {
 						FrogDoser.Score++;
-						FrogTarget.ColorString = 10;
-						Target.GetComponent<Renderer>().material.SetColor ("_TintColor",WhiteColor);
+						FrogTarget.ColorType = 10;
+						Target.GetComponent<Renderer>().material.SetColor ("_TintColor",BlackColor);
 						// Clearing the target state before destroying the dot keeps a second tap
 						// in the same frame from scoring twice.
 						Destroy (FrogTarget.TargetBee);
@@ -46,7 +46,7 @@ public class FrogButton : MonoBehaviour {
 						// survive the reload, so they are reset here by hand.
 						Application.LoadLevel(Application.loadedLevel);
 						FrogDoser.Score = 0;
-						FrogTarget.ColorString = 10;
+						FrogTarget.ColorType = 10;
 					}
 				}
 			} 

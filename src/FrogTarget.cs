@@ -5,9 +5,9 @@ public class FrogTarget : MonoBehaviour {
 	/// <summary>
 	/// Ten is the empty value; dot types must never equal it.
 	/// </summary>
-	public static int ColorString = 10;
+	public static int ColorType = 10;
 	
-	Color WhiteColor = new Color(0, 0, 0);
+	Color BlackColor = new Color(0, 0, 0);
 	
 	public static GameObject TargetBee;
 
@@ -25,7 +25,7 @@ public class FrogTarget : MonoBehaviour {
 	/// Each entering collider must carry a dot component, or the lookup of its type fails.
 	/// </summary>
 	void OnTriggerEnter(Collider other) {
-		ColorString = other.GetComponent<dot>().type;
+		ColorType = other.GetComponent<dot>().type;
 		GetComponent<Renderer>().material.SetColor ("_TintColor", other.GetComponent<Renderer>().material.GetColor("_TintColor"));
 		TargetBee = other.gameObject;
 	}
@@ -34,7 +34,7 @@ public class FrogTarget : MonoBehaviour {
 	/// Any exit clears the target, even if another dot is still inside it.
 	/// </summary>
 	void OnTriggerExit (Collider other) {
-		ColorString = 10;
-		GetComponent<Renderer>().material.SetColor ("_TintColor", WhiteColor);
+		ColorType = 10;
+		GetComponent<Renderer>().material.SetColor ("_TintColor", BlackColor);
 	}
 }

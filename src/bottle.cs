@@ -5,9 +5,9 @@ public class bottle : MonoBehaviour {
     public int type;
     Color SubjColor;
     /// <summary>
-    /// Despite the name, this colour is black; it marks the pressed bottle.
+    /// Marks the pressed bottle.
     /// </summary>
-    Color WhiteColor = new Color(0f, 0f, 0f);
+    Color BlackColor = new Color(0f, 0f, 0f);
 
     bool isPress = false;
     void Awake()
@@ -29,7 +29,7 @@ public class bottle : MonoBehaviour {
             {
                 if (hit.collider == gameObject.GetComponent<Collider>())
                 {
-                    GetComponent<Renderer>().material.SetColor("_TintColor",WhiteColor);
+                    GetComponent<Renderer>().material.SetColor("_TintColor",BlackColor);
                     isPress = true;
                     Debug.Log(name);
                 }

@@ -143,11 +143,11 @@ public class OtherRuleTests
 		Driver.Run(2.5f);
 		GameObject dot = Driver.ActiveObjects().Single(go => go.name.EndsWith("Dot(Clone)"));
 		Material target = GameObject.Find("Target").GetComponent<Renderer>().material;
-		Assert.Equal(dot.GetComponent<dot>().type, FrogTarget.ColorString);
+		Assert.Equal(dot.GetComponent<dot>().type, FrogTarget.ColorType);
 		Assert.Equal(dot.GetComponent<Renderer>().material.GetColor("_TintColor"), target.GetColor("_TintColor"));
 
 		Driver.Run(0.4f);
-		Assert.Equal(10, FrogTarget.ColorString);
+		Assert.Equal(10, FrogTarget.ColorType);
 		Assert.Equal(new Color(0, 0, 0), target.GetColor("_TintColor"));
 		Driver.Run(0.6f);
 		Assert.DoesNotContain(dot, Driver.ActiveObjects());
