@@ -57,9 +57,9 @@ public class FrogDoser : MonoBehaviour {
 	
 	void Spawn() {	
 		// Range with int bounds excludes the upper bound, so 0 to 6 covers all seven dot prefabs.
-		int Randab = Random.Range(0,7);
+		int Rand = Random.Range(0,7);
 		GameObject Bee = null;
-		switch (Randab) {
+		switch (Rand) {
 		case 0: Bee = Instantiate (RedDot, Doser.transform.position, Quaternion.identity) as GameObject; break;
 		case 1: Bee = Instantiate (BlueDot, Doser.transform.position, Quaternion.identity) as GameObject; break;
 		case 2: Bee = Instantiate (GreenDot, Doser.transform.position, Quaternion.identity) as GameObject; break;

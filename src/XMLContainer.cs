@@ -16,12 +16,12 @@ public class ButtonContainer {
 	/// same object never creates a duplicate.
 	/// </summary>
 	public void PushElement
-	(string name, int thisid, Vector3 nposit, Vector2 size, bool pcheck, string newshader, string text1, string text2, string text3, string text4, Vector4 pdyn, string evname, bool poscheck, bool isblock, bool ismenu, bool isspecsound, bool iscolored, bool iscolored2, bool iscolored3, Vector3 coords ) {
+	(string name, int thisid, Vector3 nposit, Vector2 size, bool pcheck, string newshader, string onblock, string onenter, string onexit, string onpress, Vector4 pdyn, string evname, bool poscheck, bool isblock, bool ismenu, bool isspecsound, bool iscolored, bool iscolored2, bool iscolored3, Vector3 coords ) {
 		bool exist = false;
 		for (int i=0; i<=Buttons.Count-1; i++) {
 			if (Buttons[i].id == thisid) {
 				Buttons[i].Name = name; Buttons[i].EventName = evname; Buttons[i].Size = size; Buttons[i].Position = nposit; Buttons[i].pixelcheck = pcheck; Buttons[i].TShader = newshader;
-				Buttons[i].OnBlock = text1; Buttons[i].OnEnter = text2; Buttons[i].OnExit = text3; Buttons[i].OnPress = text4; Buttons[i].Posdyn = pdyn;
+				Buttons[i].OnBlock = onblock; Buttons[i].OnEnter = onenter; Buttons[i].OnExit = onexit; Buttons[i].OnPress = onpress; Buttons[i].Posdyn = pdyn;
 				Buttons[i].poscheck = poscheck; Buttons[i].isblocked = isblock; Buttons[i].ismenu = ismenu; Buttons[i].isspecsound = isspecsound;
 				Buttons[i].iscolored = iscolored; Buttons[i].iscolored2 = iscolored2; Buttons[i].iscolored3 = iscolored3; Buttons[i].Coords = coords;
 				exist = true;
@@ -30,7 +30,7 @@ public class ButtonContainer {
 		if (!exist) {
 			ButtonList l_add = new ButtonList();
 			l_add.id = thisid; l_add.Name = name; l_add.EventName = evname; l_add.Size = size; l_add.Position = nposit; l_add.pixelcheck = pcheck; l_add.TShader = newshader;
-			l_add.OnBlock = text1; l_add.OnEnter = text2; l_add.OnExit = text3; l_add.OnPress = text4; l_add.Posdyn = pdyn;
+			l_add.OnBlock = onblock; l_add.OnEnter = onenter; l_add.OnExit = onexit; l_add.OnPress = onpress; l_add.Posdyn = pdyn;
 			l_add.poscheck = poscheck; l_add.isblocked = isblock; l_add.ismenu = ismenu; l_add.isspecsound = isspecsound;
 			l_add.iscolored = iscolored; l_add.iscolored2 = iscolored2; l_add.iscolored3 = iscolored3; l_add.Coords = coords;
 			Buttons.Add(l_add);
