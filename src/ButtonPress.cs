@@ -410,7 +410,7 @@ public class ButtonPress : MonoBehaviour
 
                                 gameGlobal.PlayerStat.Player_Score += gameGlobal.minusCount;
 
-                                GameObject obj = Instantiate(minusObj.gameObject, minusStartPoint.transform.position, Quaternion.identity) as GameObject;
+                                Instantiate(minusObj.gameObject, minusStartPoint.transform.position, Quaternion.identity);
 
 
                             }
@@ -441,7 +441,7 @@ public class ButtonPress : MonoBehaviour
 
                 // The sweep advances about 15 points per second. It ends once the rounded index
                 // reaches HPPoints.Length, even when a long frame steps past it.
-                int a = (int)Mathf.RoundToInt(greenT);
+                int a = Mathf.RoundToInt(greenT);
                 if (a >= HPPoints.Length)
                 {
                     isGreenDotEffect = false;
@@ -471,9 +471,8 @@ public class ButtonPress : MonoBehaviour
 
             if (isProgressFull)
             {
-                float time = Time.deltaTime;
                 // The platform shrinks by one unit of scale per second and is hidden at zero.
-                ProgressBarPlatform.transform.localScale = new Vector3(ProgressBarPlatform.transform.localScale.x - time, 1, 1);
+                ProgressBarPlatform.transform.localScale = new Vector3(ProgressBarPlatform.transform.localScale.x - Time.deltaTime, 1, 1);
 
                 if (ProgressBarPlatform.transform.localScale.x <= 0)
                 {
@@ -627,7 +626,7 @@ public class ButtonPress : MonoBehaviour
                             // score.
                             gameGlobal.PlayerStat.Player_Score += gameGlobal.minusCount;
 
-                            GameObject obj = Instantiate(minusObj.gameObject, minusStartPoint.transform.position, Quaternion.identity) as GameObject;
+                            Instantiate(minusObj.gameObject, minusStartPoint.transform.position, Quaternion.identity);
 
 
                         }

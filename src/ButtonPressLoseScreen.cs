@@ -66,14 +66,13 @@ public class ButtonPressLoseScreen : MonoBehaviour {
     /// </summary>
     public static void ShowLoseMessage()
     {
-        string s = "gameOver";
         var parameters = new Dictionary<string, object>();
         parameters.Add("MaxRecord", gameGlobal.PlayerStat.MaxRecord);
         parameters.Add("Result", gameGlobal.PlayerStat.Player_Score);
         parameters.Add("Tryes", gameGlobal.PlayerStat.LoseTrying);
         parameters.Add("EVIL", gameGlobal.PlayerStat.EvilLive);
         parameters.Add("Money", gameGlobal.PlayerStat.Player_Coins);
-        Analytics.CustomEvent(s, parameters);
+        Analytics.CustomEvent("gameOver", parameters);
         ButtonPressLoseScreen.LoseLight.SetActive(true);
         ButtonPressLoseScreen.VKButt.SetActive(true);
         ButtonPressLoseScreen.FBButt.SetActive(true);

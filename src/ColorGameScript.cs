@@ -42,19 +42,19 @@ public class ColorGameScript : MonoBehaviour {
         switch(Rand)
         {
             case 0:
-                GameObject RedDash = Instantiate(RedDot, Doser.transform.position, Quaternion.identity) as GameObject;
+                Instantiate(RedDot, Doser.transform.position, Quaternion.identity);
                 break;
             case 1:
-                GameObject BlueDash = Instantiate(BlueDot, Doser.transform.position, Quaternion.identity) as GameObject;
+                Instantiate(BlueDot, Doser.transform.position, Quaternion.identity);
                 break;
             case 2:
-                GameObject GreenDash = Instantiate(GreenDot, Doser.transform.position, Quaternion.identity) as GameObject;
+                Instantiate(GreenDot, Doser.transform.position, Quaternion.identity);
                 break;
             case 3:
-                GameObject PurpleDash = Instantiate(PurpleDot, Doser.transform.position, Quaternion.identity) as GameObject;
+                Instantiate(PurpleDot, Doser.transform.position, Quaternion.identity);
                 break;
             case 4:
-                GameObject YellowDash = Instantiate(YellowDot, Doser.transform.position, Quaternion.identity) as GameObject;
+                Instantiate(YellowDot, Doser.transform.position, Quaternion.identity);
                 break;
         }
     }

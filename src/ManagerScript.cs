@@ -266,14 +266,12 @@ public class ManagerScript : MonoBehaviour
     public static void ShareFB()
     {
         // The share message is read only for the analytics event. The text actually shared is
-        // replaced by the Google Play link in the next lines.
-        string tmp = gameGlobal.ShareMessage;
+        // the Google Play link.
         Analytics.CustomEvent("FBPost", new Dictionary<string, object>
             {
                  { "FBPost", gameGlobal.ShareMessage }
             });
-        tmp = _GooglePlayLink;
-        AndroidSocialGate.StartShareIntent("Red is Death", tmp, TextureForPost, "facebook.katana");
+        AndroidSocialGate.StartShareIntent("Red is Death", _GooglePlayLink, TextureForPost, "facebook.katana");
     }
 
     void OnDestroy()
@@ -302,7 +300,7 @@ public class ManagerScript : MonoBehaviour
         {
             // Shows the static PlayerCoins, which only video rewards change here. It is not the
             // stored player total.
-            GUI.TextArea(new Rect(Screen.width / 2 - 25, Screen.height - 25, 50, 20), ((int)PlayerCoins).ToString());
+            GUI.TextArea(new Rect(Screen.width / 2 - 25, Screen.height - 25, 50, 20), PlayerCoins.ToString());
             GUI.TextField(new Rect(Screen.width / 2 - 25, 5, 50, 20), t.ToString());
 
             GUILayout.Space(5);

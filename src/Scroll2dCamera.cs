@@ -21,10 +21,8 @@ class Scroll2dCamera : MonoBehaviour {
 		// objects, as seen through the main camera.
 		if (difSize) {
 			Vector3 pos = Camera.main.WorldToScreenPoint(new Vector3(posLeft.transform.position.x, 0, GetComponent<Camera>().nearClipPlane));
-			float dist = posRight.transform.position.x - posLeft.transform.position.x;
 			Vector3 pos2 = Camera.main.WorldToScreenPoint(new Vector3(posRight.transform.position.x, 0, GetComponent<Camera>().nearClipPlane));
 			float dist2 = pos2.x - pos.x;
-			Vector3 pos3 = Camera.main.WorldToScreenPoint(new Vector3(dist2, 0, GetComponent<Camera>().nearClipPlane));
 			newrectx = pos.x;
 			newrectw = dist2;
 		}

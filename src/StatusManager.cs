@@ -69,7 +69,7 @@ public class StatusManager : MonoBehaviour {
 		// One taunt per line. A trailing newline in the file adds an empty last entry.
 		Messages = gameGlobal.PlayerStat.Messages.text.Split ("\n" [0]);
 		
-		string[] xx_MessagesTypes = GetTypes (Messages [0]);
+		GetTypes (Messages [0]);
 		FindOpenMessages ();
 	}
 
@@ -77,7 +77,7 @@ public class StatusManager : MonoBehaviour {
 	{
 		MessLast = gameGlobal.PlayerStat.MessLast.text.Split ("\n" [0]);
 		
-		string[] xx_MessLastTypes = GetTypes (MessLast [0]);
+		GetTypes (MessLast [0]);
 		FindOpenMessLast ();
 	}
 

@@ -47,9 +47,8 @@ public class energyTime : MonoBehaviour {
 				int sec = diff.Seconds;
 				// Countdown for the 2-minute interval, using last frame's interval count. After 30
 				// s: min 0, sec 30, giving "01:29".
-				string s = string.Format("{0:00}:{1:00}", 1 - min + 2 * amountOfIntervalsPassed, 59-sec);
+				livestimer = string.Format("{0:00}:{1:00}", 1 - min + 2 * amountOfIntervalsPassed, 59-sec);
 
-				livestimer = s;
 				try
 				{
 					double intervals = Math.Floor( diff.TotalSeconds / newLifeInterval.TotalSeconds );
