@@ -616,7 +616,7 @@ public class ButtonPress : MonoBehaviour
                             ProgressBarLose.SetActive(true);
                             // Red strip shows the share of the score being removed. Example:
                             // PressCount 7 and score 10 give 3/10 = 0.3. This is computed before
-                            // line 557 changes the score, so the divisor is the old score, which
+                            // the score changes below, so the divisor is the old score, which
                             // is above PressCount and so is not zero.
                             ProgressBarLose.transform.localScale = new Vector3((float)Mathf.RoundToInt(PressCount / 2) / (float)gameGlobal.PlayerStat.Player_Score, 1, 1);
                             isLoseColorGo = true;
