@@ -65,10 +65,10 @@ public class ButtonPress : MonoBehaviour
     private Color Green = new Color(0.349f, 0.694f, 0.062f);
 
     private DateTime oldDate;
-    private DateTime lostLifeTimeStamp;
+    private DateTime joinTimeStamp;
 
     private DateTime oldDate2;
-    private DateTime lostLifeTimeStamp2;
+    private DateTime unityAdTimeStamp;
 
     void Start()
     {
@@ -117,16 +117,16 @@ public class ButtonPress : MonoBehaviour
     void CheckUnityAd(int time)
     {
         DateTime.TryParse(gameGlobal.PlayerStat.JoinTime, out oldDate);
-        lostLifeTimeStamp = oldDate;
-        TimeSpan difference = DateTime.Now - lostLifeTimeStamp;
+        joinTimeStamp = oldDate;
+        TimeSpan difference = DateTime.Now - joinTimeStamp;
         int hours = Convert.ToInt32(Math.Floor(difference.TotalHours));
         Debug.Log(hours);
         if (hours >= 1)
         {
           
             DateTime.TryParse(gameGlobal.PlayerStat.UnityAdTime, out oldDate2);
-            lostLifeTimeStamp2 = oldDate2;
-            TimeSpan difference2 = DateTime.Now - lostLifeTimeStamp2;
+            unityAdTimeStamp = oldDate2;
+            TimeSpan difference2 = DateTime.Now - unityAdTimeStamp;
             int mins = Convert.ToInt32(Math.Floor(difference2.TotalMinutes));
             Debug.Log(mins);
             if (mins >= time)

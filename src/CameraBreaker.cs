@@ -9,13 +9,13 @@ public class CameraBreaker : MonoBehaviour {
     public GameObject Button;
     
     Camera thisCam;
-    Vector3 thistransform;
+    Vector3 thisPosition;
     float thisOrtSize;
     bool isMove = false;
     float t = 0;
     void Start () {
         thisCam = GetComponent<Camera>();
-        thistransform = transform.position;
+        thisPosition = transform.position;
         thisOrtSize = thisCam.orthographicSize;
 	}
     void Update()

@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class comix_script : MonoBehaviour {
 	float t;
-	System.DateTime lostLifeTimeStamp;
+	System.DateTime startTimeStamp;
 
 	bool ComixProcess = false;
 	bool LastComixProcess = false;
@@ -40,12 +40,12 @@ public class comix_script : MonoBehaviour {
 		// Branches on the scene name, while Start branches on ComixScene. Both must pick the same
 		// sequence.
 		if (Application.loadedLevelName == "comix") {
-			lostLifeTimeStamp = System.DateTime.Now;
+			startTimeStamp = System.DateTime.Now;
 			ComixProcess = true;
 			SetNextStep (0);
 			MusicObj.GetComponent<AudioSource> ().Play ();
 		} else {
-			lostLifeTimeStamp = System.DateTime.Now;
+			startTimeStamp = System.DateTime.Now;
 			LastComixProcess = true;
 			SetNextLastStep (0);
 		}
@@ -92,7 +92,7 @@ public class comix_script : MonoBehaviour {
 		if (LastComixProcess) {
 			// Thresholds are total seconds since the start, not since the previous step. After a
 			// stall, several steps can fire in the same frame.
-			System.TimeSpan diff = System.DateTime.Now - lostLifeTimeStamp;
+			System.TimeSpan diff = System.DateTime.Now - startTimeStamp;
 
 			if (step == 0 && diff.TotalSeconds > 5) {
 				step = 1;
@@ -140,7 +140,7 @@ public class comix_script : MonoBehaviour {
 		}
 
 		if (ComixProcess) {
-			System.TimeSpan diff = System.DateTime.Now - lostLifeTimeStamp;
+			System.TimeSpan diff = System.DateTime.Now - startTimeStamp;
 
 			if (step == 0 && diff.TotalSeconds > 3) {			
 				step = 1;
