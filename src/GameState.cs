@@ -36,7 +36,7 @@ public class GameState : MonoBehaviour {
 
 	IEnumerator FBLogingUser()
 	{
-		yield return new WaitForSeconds(1);;
+		yield return new WaitForSeconds(1);
 		LoadPlayerData ();
 		StartCoroutine(LoadLevel());
 	}
